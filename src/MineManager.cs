@@ -38,6 +38,7 @@ public class MineManager : MonoBehaviour
 		if(CountDownTime>=CountDown)
 		{
 			Fire.SetActive(true);
+			MineBomb();
 			Messenger<bool>.Broadcast("showGameOver",false);
 			gameObject.SetActive(false);
 		}
