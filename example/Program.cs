@@ -27,6 +27,7 @@ scene.GameIn.SimpleTutorial.SetActive(!variant);
 float on = float.Parse(Option("on", "1000")), off = float.Parse(Option("off", "1000"));
 
 Dictionary<string, string> last = State();
+last.Remove("step");
 while (Time.time < float.Parse(Option("seconds", "12")) - Scene.FrameTime / 2)
 {
 	float next = Time.time + Scene.FrameTime;

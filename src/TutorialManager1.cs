@@ -88,7 +88,7 @@ public class TutorialManager1 : MonoBehaviour
 					// 11 and 12 put the widget and its label above the rest; later steps return
 					// them to 3 or 4.
 					SelectMode.GetComponent<UISprite>().depth=11;
-					SelectMode.transform.FindChild("tileLabel").transform.GetComponent<UISprite>().depth=12;
+					SelectMode.transform.FindChild("tileLabel").transform.GetComponent<UILabel>().depth=12;
 					Tutorials[TutorialIndex].SetActive(true);
 				}
 				else if(TutorialIndex==1 && SelectLevel.activeInHierarchy)			//拖动选关布景活跃时
