@@ -68,7 +68,7 @@ public class MineManager : MonoBehaviour
 			if(TheSliderValue>=1.0f)
 			{
 				Messenger<bool>.Broadcast("showGameOver",true);
-				gameObject.transform.gameObject.SetActive(false);
+				gameObject.SetActive(false);
 				
 				UIGameIn.instance.MineDesmantle.SetActive(false);
 			}
@@ -89,30 +89,30 @@ public class MineManager : MonoBehaviour
 	
 	void MineBomb()
 	{
-		GameObject[] gans=GameObject.FindGameObjectsWithTag("Gangsters");
+		GameObject[] gangsters=GameObject.FindGameObjectsWithTag("Gangsters");
 		GameObject player=GameObject.FindGameObjectWithTag("Player");
-		foreach(GameObject gan in gans)
+		foreach(GameObject gangster in gangsters)
 		{
-			float dis=Vector3.Distance(gan.transform.position,transform.position);
-			if(dis<=5f)
+			float distance=Vector3.Distance(gangster.transform.position,transform.position);
+			if(distance<=5f)
 			 {
 				// y is replaced by the larger horizontal component so targets are thrown upward as
 				// well as away.
-				Vector3 dir= Vector3.Normalize(gan.transform.position-transform.position);
+				Vector3 dir= Vector3.Normalize(gangster.transform.position-transform.position);
 				if(Mathf.Abs(dir.z)>Mathf.Abs(dir.x))
 				 	dir.y=Mathf.Abs(dir.z);
 				else
 					dir.y=Mathf.Abs(dir.x);
-				gan.SendMessage("ApplyDamage",false);
-				Rigidbody ri=gan.AddComponent("Rigidbody") as Rigidbody;
-				ri.mass=10;
+				gangster.SendMessage("ApplyDamage",false);
+				Rigidbody body=gangster.AddComponent("Rigidbody") as Rigidbody;
+				body.mass=10;
 				// Force falls with distance: dir*4000 at 2 units, dir*2500 at 5 units.
-				gan.rigidbody.AddForce(dir*5000*(10-dis)*0.1f);
+				gangster.rigidbody.AddForce(dir*5000*(10-distance)*0.1f);
 			 }
 		}
 		
-		float dis1=Vector3.Distance(player.transform.position,transform.position);
-		if(dis1<=5f)
+		float playerDistance=Vector3.Distance(player.transform.position,transform.position);
+		if(playerDistance<=5f)
 		{
 			Vector3 dir= Vector3.Normalize(player.transform.position-transform.position);
 			if(Mathf.Abs(dir.z)>Mathf.Abs(dir.x))
@@ -120,9 +120,9 @@ public class MineManager : MonoBehaviour
 			else
 				dir.y=Mathf.Abs(dir.x);
 			Player.CurLifeValue=0;
-			Rigidbody ri=player.AddComponent("Rigidbody") as Rigidbody;
-			ri.mass=10;
-			player.rigidbody.AddForce(dir*5000*(10-dis1)*0.1f);
+			Rigidbody body=player.AddComponent("Rigidbody") as Rigidbody;
+			body.mass=10;
+			player.rigidbody.AddForce(dir*5000*(10-playerDistance)*0.1f);
 		}
 	}
 }
