@@ -104,14 +104,14 @@ public class TutorialManager : MonoBehaviour
 					// one higher so the label stays over its sprite; later steps drop them back to
 					// 1–3.
 					SelectMode.GetComponent<UISprite>().depth=52;
-					SelectMode.transform.FindChild("tileLabel").transform.GetComponent<UILabel>().depth=53;
+					SelectMode.transform.FindChild("tileLabel").GetComponent<UILabel>().depth=53;
 					Tutorials[TutorialIndex].SetActive(true);
 				}
 				else if(TutorialIndex==1 && SelectLevel.activeInHierarchy)			//拖动选关布景活跃时
 				{
 					Tutorials[TutorialIndex-1].SetActive(false);
 					SelectLevel.GetComponent<UISprite>().depth=52;
-					SelectLevel.transform.FindChild("Num").transform.GetComponent<UILabel>().depth=53;
+					SelectLevel.transform.FindChild("Num").GetComponent<UILabel>().depth=53;
 					Tutorials[TutorialIndex].SetActive(true);
 				}
 				
@@ -121,15 +121,15 @@ public class TutorialManager : MonoBehaviour
 					Tutorials[TutorialIndex].SetActive(true);	
 					SelectLevelBox.GetComponent<UISprite>().depth=51;
 					SelectLevel.GetComponent<UISprite>().depth=51;
-					SelectLevel.transform.FindChild("Num").transform.GetComponent<UILabel>().depth=52;
+					SelectLevel.transform.FindChild("Num").GetComponent<UILabel>().depth=52;
 					GameStart.GetComponent<UISprite>().depth=52;
-					GameStart.transform.FindChild("label").transform.GetComponent<UILabel>().depth=53;
+					GameStart.transform.FindChild("label").GetComponent<UILabel>().depth=53;
 				}
 				else if(TutorialIndex==3 && !GameBegin.activeSelf && !isFlyTutorial && isPassFly==0
 					&& UIMenuBase._instance.isHaveFlyTutorial)  //在开场动画时，直升飞机昨走到制定位置前解说
 				{
 					SelectLevel.GetComponent<UISprite>().depth=3;
-					SelectLevel.transform.FindChild("Num").transform.GetComponent<UILabel>().depth=12;
+					SelectLevel.transform.FindChild("Num").GetComponent<UILabel>().depth=12;
 					Tutorials[TutorialIndex-1].SetActive(false);
 					// The flag keeps the demo from being activated again every frame.
 					if(!isOpenFlyDemo)
@@ -162,13 +162,13 @@ public class TutorialManager : MonoBehaviour
 					if(!UIMenuBase._instance.isHaveFlyTutorial)
 					{
 						SelectLevel.GetComponent<UISprite>().depth=3;
-						SelectLevel.transform.FindChild("Num").transform.GetComponent<UILabel>().depth=12;
+						SelectLevel.transform.FindChild("Num").GetComponent<UILabel>().depth=12;
 						Tutorials[TutorialIndex-1].SetActive(false);
 					}
 					
 					Tutorials[TutorialIndex].SetActive(true);	
-					GameBegin.transform.FindChild("okBtn").transform.GetComponent<UISprite>().depth=52;
-					GameBegin.transform.FindChild("okBtn").transform.GetComponentInChildren<UILabel>().depth=53;
+					GameBegin.transform.FindChild("okBtn").GetComponent<UISprite>().depth=52;
+					GameBegin.transform.FindChild("okBtn").GetComponentInChildren<UILabel>().depth=53;
 				}
 				
 				else if(TutorialIndex==4 && !GameBegin.activeSelf)
@@ -198,18 +198,18 @@ public class TutorialManager : MonoBehaviour
 					// set to the other.
 					Tutorials[TutorialIndex-1].SetActive(false);
 					Tutorials[TutorialIndex].SetActive(true);	
-					FireBtn.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=52;
+					FireBtn.transform.FindChild("Sprite").GetComponent<UISprite>().depth=52;
 					FireBtn.GetComponent<UISprite>().depth=51;
 				}
 				else if(TutorialIndex==7 && !GameBegin.activeSelf && UIGameIn.instance.SimpleTutorial.activeSelf
 					&& UIGameIn.instance.GameInUI.activeSelf 
 					&& Data.ShiYongQiang!=9 && Data.ShiYongQiang!=10)
 				{
-					FireBtn.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=3;
+					FireBtn.transform.FindChild("Sprite").GetComponent<UISprite>().depth=3;
 					FireBtn.GetComponent<UISprite>().depth=1;
 					Tutorials[TutorialIndex-1].SetActive(false);
 					Tutorials[TutorialIndex].SetActive(true);	
-					ReloadBtn.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=53;
+					ReloadBtn.transform.FindChild("Sprite").GetComponent<UISprite>().depth=53;
 					ReloadBtn.GetComponent<UISprite>().depth=51;
 					Player.CurLifeValue = 60;
 					
@@ -221,13 +221,13 @@ public class TutorialManager : MonoBehaviour
 					&& UIGameIn.instance.SimpleTutorial.activeSelf && UIGameIn.instance.GameInUI.activeSelf 
 					&& UIMenuBase.CurrentSelectLevel==UIMenuBase.ClickLevel.OneLevel)
 				{
-					ReloadBtn.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=3;
+					ReloadBtn.transform.FindChild("Sprite").GetComponent<UISprite>().depth=3;
 					ReloadBtn.GetComponent<UISprite>().depth=1;
 					Tutorials[TutorialIndex-1].SetActive(false);
 					ChangeGun.GetComponent<UIButton>().isEnabled=false;
 					ReloadBtn.GetComponent<UIButton>().isEnabled=false;
 					Tutorials[TutorialIndex].SetActive(true);	
-					BloodBtn.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=53;
+					BloodBtn.transform.FindChild("Sprite").GetComponent<UISprite>().depth=53;
 					BloodBtn.GetComponent<UISprite>().depth=51;
 					BackGround.depth=53;
 					ForeGround.depth=53;
@@ -242,20 +242,20 @@ public class TutorialManager : MonoBehaviour
 					ForeGround.depth=5;
 					BloodValue.depth=2;
 					ReloadBtn.GetComponent<UISprite>().depth=1;
-					BloodBtn.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=3;
+					BloodBtn.transform.FindChild("Sprite").GetComponent<UISprite>().depth=3;
 					BloodBtn.GetComponent<UISprite>().depth=1;
 					Tutorials[TutorialIndex-1].SetActive(false);
 					Tutorials[TutorialIndex].SetActive(true);	
-					ChangeGun.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=53;
+					ChangeGun.transform.FindChild("Sprite").GetComponent<UISprite>().depth=53;
 					ChangeGun.GetComponent<UISprite>().depth=51;
 				}
 				else if(TutorialIndex==10 && ( Data.ShiYongQiang==9 || Data.ShiYongQiang==10 ))
 				{
-					ChangeGun.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=3;
+					ChangeGun.transform.FindChild("Sprite").GetComponent<UISprite>().depth=3;
 					ChangeGun.GetComponent<UISprite>().depth=1;
 					Tutorials[TutorialIndex-1].SetActive(false);
 					Tutorials[TutorialIndex].SetActive(true);	
-					SlightBtn.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=53;
+					SlightBtn.transform.FindChild("Sprite").GetComponent<UISprite>().depth=53;
 					SlightBtn.GetComponent<UISprite>().depth=51;
 				}
 				else if(TutorialIndex==11 && (Data.ShiYongQiang==9 || Data.ShiYongQiang==10))
@@ -263,7 +263,7 @@ public class TutorialManager : MonoBehaviour
 					ChangeGun.GetComponent<UISprite>().depth=1;
 					Tutorials[TutorialIndex-1].SetActive(false);
 					Tutorials[TutorialIndex].SetActive(true);	
-					SlightBtn.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=3;
+					SlightBtn.transform.FindChild("Sprite").GetComponent<UISprite>().depth=3;
 					SlightBtn.GetComponent<UISprite>().depth=1;
 				}
 				else if(TutorialIndex==12 && (Data.ShiYongQiang==9 || Data.ShiYongQiang==10))
@@ -271,7 +271,7 @@ public class TutorialManager : MonoBehaviour
 					SlightBtn.GetComponent<UISprite>().depth=1;
 					Tutorials[TutorialIndex-1].SetActive(false);
 					Tutorials[TutorialIndex].SetActive(true);	
-					FireBtn.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=53;
+					FireBtn.transform.FindChild("Sprite").GetComponent<UISprite>().depth=53;
 					FireBtn.GetComponent<UISprite>().depth=51;
 					FireBtn.GetComponent<UIButton>().isEnabled=true;
 				}
@@ -279,11 +279,11 @@ public class TutorialManager : MonoBehaviour
 					&& UIGameIn.instance.GameInUI.activeSelf 
 					&& UIMenuBase.CurrentSelectLevel==UIMenuBase.ClickLevel.TwoLevel)
 				{
-					FireBtn.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=3;
+					FireBtn.transform.FindChild("Sprite").GetComponent<UISprite>().depth=3;
 					FireBtn.GetComponent<UISprite>().depth=1;
 					Tutorials[TutorialIndex-1].SetActive(false);
 					Tutorials[TutorialIndex].SetActive(true);	
-					GrenadeBtn.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=53;
+					GrenadeBtn.transform.FindChild("Sprite").GetComponent<UISprite>().depth=53;
 					GrenadeBtn.GetComponent<UISprite>().depth=51;
 					GrenadeBtn.GetComponent<UIButton>().isEnabled=true;
 				}
@@ -293,7 +293,7 @@ public class TutorialManager : MonoBehaviour
 					Tutorials[TutorialIndex-1].SetActive(false);
 					Tutorials[TutorialIndex].SetActive(true);	
 					GrenadeBtn.GetComponent<UIButton>().isEnabled=false;
-					GrenadeBtn.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=3;
+					GrenadeBtn.transform.FindChild("Sprite").GetComponent<UISprite>().depth=3;
 					GrenadeBtn.GetComponent<UISprite>().depth=1;
 				}
 				else if(TutorialIndex==15 && !GameBegin.activeSelf && UIGameIn.instance.SimpleTutorial.activeSelf 
@@ -301,7 +301,7 @@ public class TutorialManager : MonoBehaviour
 				{
 					Tutorials[TutorialIndex-1].SetActive(false);
 					Tutorials[TutorialIndex].SetActive(true);	
-					FireBtn.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=53;
+					FireBtn.transform.FindChild("Sprite").GetComponent<UISprite>().depth=53;
 					FireBtn.GetComponent<UISprite>().depth=51;
 					// The final step enables every button under the fire button's parent, plus
 					// weapon change and grenade.
@@ -344,7 +344,7 @@ public class TutorialManager : MonoBehaviour
 				// Reached only when Tutorials has 16 or fewer entries; hides the object of step
 				// 15.
 				Tutorials[TutorialIndex-1].SetActive(false);
-			FireBtn.transform.FindChild("Sprite").transform.GetComponent<UISprite>().depth=3;
+			FireBtn.transform.FindChild("Sprite").GetComponent<UISprite>().depth=3;
 			FireBtn.GetComponent<UISprite>().depth=1;
 		}
 		

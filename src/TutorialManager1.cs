@@ -88,14 +88,14 @@ public class TutorialManager1 : MonoBehaviour
 					// 11 and 12 put the widget and its label above the rest; later steps return
 					// them to 3 or 4.
 					SelectMode.GetComponent<UISprite>().depth=11;
-					SelectMode.transform.FindChild("tileLabel").transform.GetComponent<UILabel>().depth=12;
+					SelectMode.transform.FindChild("tileLabel").GetComponent<UILabel>().depth=12;
 					Tutorials[TutorialIndex].SetActive(true);
 				}
 				else if(TutorialIndex==1 && SelectLevel.activeInHierarchy)			//拖动选关布景活跃时
 				{
 					Tutorials[TutorialIndex-1].SetActive(false);
 					SelectLevel.GetComponent<UISprite>().depth=11;
-					SelectLevel.transform.FindChild("Num").transform.GetComponent<UILabel>().depth=12;
+					SelectLevel.transform.FindChild("Num").GetComponent<UILabel>().depth=12;
 					Tutorials[TutorialIndex].SetActive(true);
 				}
 				
@@ -105,9 +105,9 @@ public class TutorialManager1 : MonoBehaviour
 					Tutorials[TutorialIndex].SetActive(true);	
 					SelectLevelBox.GetComponent<UISprite>().depth=8;
 					SelectLevel.GetComponent<UISprite>().depth=3;
-					SelectLevel.transform.FindChild("Num").transform.GetComponent<UILabel>().depth=4;
+					SelectLevel.transform.FindChild("Num").GetComponent<UILabel>().depth=4;
 					GameStart.GetComponent<UISprite>().depth=11;
-					GameStart.transform.FindChild("label").transform.GetComponent<UILabel>().depth=12;
+					GameStart.transform.FindChild("label").GetComponent<UILabel>().depth=12;
 				}
 				else if(TutorialIndex==3 && GameBegin.activeSelf)  //在开场动画时，直升飞机昨走到制定位置前解说
 				{
@@ -156,7 +156,7 @@ public class TutorialManager1 : MonoBehaviour
 					BloodBtn.GetComponent<UISprite>().depth=11;
 					// The medical count label is raised with its button so the count stays
 					// readable.
-					BloodBtn.transform.FindChild("MedicalCount").transform.GetComponent<UILabel>().depth=11;
+					BloodBtn.transform.FindChild("MedicalCount").GetComponent<UILabel>().depth=11;
 					BackGround.depth=11;
 					ForeGround.depth=11;
 					BloodValue.depth=11;
@@ -171,7 +171,7 @@ public class TutorialManager1 : MonoBehaviour
 					Tutorials[TutorialIndex-1].SetActive(false);
 					Tutorials[TutorialIndex].SetActive(true);	
 					BloodBtn.GetComponent<UISprite>().depth=3;
-					BloodBtn.transform.FindChild("MedicalCount").transform.GetComponent<UILabel>().depth=3;
+					BloodBtn.transform.FindChild("MedicalCount").GetComponent<UILabel>().depth=3;
 					ChangeGun.GetComponent<UISprite>().depth=11;
 				}
 				else if(TutorialIndex==10 && ( Data.ShiYongQiang==9 || Data.ShiYongQiang==10 ))
@@ -200,7 +200,7 @@ public class TutorialManager1 : MonoBehaviour
 					Tutorials[TutorialIndex].SetActive(true);	
 					FireBtn.GetComponent<UISprite>().depth=3;
 					GrenadeBtn.GetComponent<UISprite>().depth=11;
-					GrenadeBtn.transform.FindChild("GenageCount").transform.GetComponent<UILabel>().depth=11;
+					GrenadeBtn.transform.FindChild("GenageCount").GetComponent<UILabel>().depth=11;
 				}
 				else if(TutorialIndex==14 && !GameBegin.activeSelf && !UIGameIn.instance.SimpleTutorial.activeSelf 
 					&& UIGameIn.instance.GameInUI.activeSelf )
@@ -208,7 +208,7 @@ public class TutorialManager1 : MonoBehaviour
 					Tutorials[TutorialIndex-1].SetActive(false);
 					Tutorials[TutorialIndex].SetActive(true);	
 					GrenadeBtn.GetComponent<UISprite>().depth=3;
-					GrenadeBtn.transform.FindChild("GenageCount").transform.GetComponent<UILabel>().depth=3;
+					GrenadeBtn.transform.FindChild("GenageCount").GetComponent<UILabel>().depth=3;
 				}
 				else if(TutorialIndex==15 && !GameBegin.activeSelf && !UIGameIn.instance.SimpleTutorial.activeSelf 
 					&& UIGameIn.instance.GameInUI.activeSelf )
